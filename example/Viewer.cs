@@ -46,17 +46,20 @@ public static class Viewer {
 			foreach ( string clip in spec.Length > 1 ? spec[1].Split( ',', StringSplitOptions.RemoveEmptyEntries ) : new string[0] )
 				animation.AddClip( new AnimationClip { name = clip }, clip );
 			// Blank mesh parts: one skinned, one plain mesh with its renderer.
-			GameObject skin = new GameObject( spec[0] + " Skin" );
-			skin.transform.parent = model.transform;
-			skin.AddComponent<SkinnedMeshRenderer>();
-			GameObject mesh = new GameObject( spec[0] + " Mesh" );
-			mesh.transform.parent = model.transform;
+			Part( model, " Skin" ).AddComponent<SkinnedMeshRenderer>();
+			GameObject mesh = Part( model, " Mesh" );
 			mesh.AddComponent<MeshFilter>();
 			mesh.AddComponent<Renderer>();
 		}
 		GameObject camera = new GameObject( "Main Camera" );
 		camera.AddComponent<Camera>();
 		camera.AddComponent<MoveCamera>();
+	}
+
+	static GameObject Part ( GameObject model, string suffix ) {
+		GameObject part = new GameObject( model.name + suffix );
+		part.transform.parent = model.transform;
+		return part;
 	}
 
 	// ================================================================================================
@@ -71,8 +74,10 @@ public static class Viewer {
 				Input.axes["Mouse Y"] = Number( form[1] );
 			else if ( form[0] == "Wheel" )
 				Input.axes["Mouse ScrollWheel"] = Number( form[1] );
-			else if ( form[0] == "Click" )
-				GUI.click = ( Number( form[1].Split( ',' )[0] ), Number( form[1].Split( ',' )[1] ) );
+			else if ( form[0] == "Click" ) {
+				string[] at = form[1].Split( ',' );
+				GUI.click = ( Number( at[0] ), Number( at[1] ) );
+			}
 			else if ( Enum.TryParse( word, true, out KeyCode key ) )
 				Input.held.Add( key );
 			else

@@ -26,7 +26,10 @@ public class ViewerTests {
 
 	static string Shown ( string frame ) => frame.Split( '\n' ).Single( l => l.StartsWith( "model " ) );
 	static string[] Labels () => GUI.drawn.Where( d => d.control == "label" ).Select( d => d.text ).ToArray();
-	static string Readout ( string name ) => Labels()[Array.IndexOf( Labels(), name ) + 1];
+	static string Readout ( string name ) {
+		string[] labels = Labels();
+		return labels[Array.IndexOf( labels, name ) + 1];
+	}
 	static string Readouts () => string.Join( " ", new[] { "X Rotation", "Y Rotation", "Distance", "Target Y" }.Select( Readout ) );
 	static GameObject Find ( string name ) => Engine.scene.First( o => o.name == name );
 	static bool HelpShown () => Labels().Any( l => l.StartsWith( "Return" ) );
