@@ -101,7 +101,8 @@ public static class Viewer {
 			text.Append( "model " + model.name + " at " + Point( model.transform.position ) + " plays " + ( playing?.name ?? "nothing" ) + "\n" );
 		}
 		// The camera orbits the vertical axis: the point it looks at is where its line of sight meets it.
-		Vector3 p = Camera.main.transform.position, f = Camera.main.transform.forward;
+		Transform eye = Camera.main.transform;
+		Vector3 p = eye.position, f = eye.forward;
 		float t = -( p.x * f.x + p.z * f.z ) / ( f.x * f.x + f.z * f.z );
 		text.Append( "camera at " + Point( p ) + " looks at " + Point( new Vector3( p.x + t * f.x, p.y + t * f.y, p.z + t * f.z ) ) + "\n" );
 		return text.ToString();
