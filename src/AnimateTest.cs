@@ -185,7 +185,7 @@ public class AnimateTest : MonoBehaviour {
 			}
 		}
 		
-		if ( curModel != null ) {
+		if ( curModel != null && animationNames != null ) {
 			if ( Input.GetKeyDown ( KeyCode.Space ) ) {
 				if ( Input.GetKey( KeyCode.LeftShift ) ) {
 					currentAnimationIndex--;
@@ -242,7 +242,7 @@ public class AnimateTest : MonoBehaviour {
 				currentModelIndex = (int)GUI.HorizontalSlider( new Rect(130, 15, 100, 16), currentModelIndex, 0, models.Length - 1 );
 
 			// Display Model Animation Name and Sliders for Navigation
-			if ( animationNames.Length > 0 ) {
+			if ( animationNames != null && animationNames.Length > 0 ) {
 				counter = "[" + (currentAnimationIndex + 1) + "/" + animationNames.Length + "]";
 				GUI.Label(new Rect(10, 26, 60, 24), "Animation");
 				GUI.Label(new Rect(80, 26, 40, 24), counter);

@@ -262,12 +262,12 @@ public class MoveCamera : MonoBehaviour {
         targetY = targetY > 2 ? 2 : targetY;
 		
         Vector3 pos;
-        // Spherical position around the origin: xAngle spins around the Y axis and yAngle tilts
-        // from straight above; at yAngle -90 and xAngle 0 the camera sits at (0, 0, -radius).
+        // Spherical position around the target (0, targetY, 0): xAngle spins around the Y axis and
+        // yAngle tilts from straight above; at yAngle -90 and xAngle 0 the camera sits at
+        // (0, targetY, -radius).
         pos.x = radius * Mathf.Sin ( ( xAngle * Mathf.PI ) / 180 ) * Mathf.Sin( ( Mathf.Abs(yAngle) * Mathf.PI ) / 180 );
-        // targetY is added to radius before the cosine, so raising the target also lifts the
-        // camera.
-        pos.y = (targetY + radius) * Mathf.Cos( ( yAngle * Mathf.PI ) / 180 );
+        // targetY is added after the cosine, so raising the target lifts the camera with it.
+        pos.y = targetY + radius * Mathf.Cos( ( yAngle * Mathf.PI ) / 180 );
         pos.z = radius * Mathf.Cos ( ( xAngle * Mathf.PI ) / 180 ) * Mathf.Sin( ( yAngle * Mathf.PI ) / 180 );
 
         current.transform.position = pos;

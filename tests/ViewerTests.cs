@@ -96,6 +96,13 @@ public class ViewerTests {
 		Assert.Equal( "model Solo at (0, 0, 0) plays a", Shown( Run( "", "Space" ) ) );
 	}
 
+	[Fact]
+	public void AModelWithNoClipsDrawsNoClipRowAndIgnoresSpace () {
+		Viewer.Build( new[] { "Knight:idle,walk", "Rock" } );
+		Assert.Equal( "model Rock at (1, 0, 0) plays nothing", Shown( Run( "", "Space", "", "Return", "", "Space" ) ) );
+		Assert.DoesNotContain( "Animation", Labels() );
+	}
+
 	// ================================================================================================
 	//	MoveCamera
 	// ================================================================================================
