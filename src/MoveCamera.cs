@@ -24,8 +24,8 @@ public class MoveCamera : MonoBehaviour {
     private Camera  current;
     private float   radius;			// Distance from target
     private float   targetY;		// Increment on Y for a wider/higher target
-    private float   xAngle;			// Vertical Angle
-    private float   yAngle;			// Horizontal Angle
+    private float   xAngle;			// Horizontal Angle
+    private float   yAngle;			// Vertical Angle
 	/// <summary>
 	/// When set, the matching angle keeps changing every frame by xStep or yStep.
 	/// </summary>
